@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//carcollide only declares a field of it
+public class AudioScript : MonoBehaviour
+{
+}
