@@ -17,6 +17,11 @@ public class carcollide : MonoBehaviour
 	//call update tex function in start
 	void Start ()
 	{
+		//each run begins afresh
+		isfail = true;
+		StaticVariables.TargetPoint = false;
+		StaticVariables.counter = 1;
+		StaticVariables.chickencount = StaticVariables.rabbitcount = StaticVariables.pupycount = StaticVariables.catcount = 0;
 		runtimeTextureChange ();
 
 		//saving the current object in var
@@ -89,9 +94,8 @@ public class carcollide : MonoBehaviour
 		if (healthbaar.GetComponent<Image> ().fillAmount <= 0) {
 			smoke.GetComponent<ParticleEmitter> ().emit = false;
 			flame.GetComponent<ParticleEmitter> ().emit = false;
-			// isfail is static and starts true, so the fail screen is scheduled once, two seconds
-			// after health hits zero; it stays false after a reload unless other code sets it
-			// back.
+			// Start sets isfail true, so the fail screen is scheduled once a run, two seconds
+			// after health hits zero.
 			if (isfail) {
 				Invoke ("objfail", 2);
 				isfail = false;
