@@ -9,12 +9,6 @@ public static class Scene
 {
 	public static carcollide truck;
 
-	//the build settings' scenes
-	static Scene ()
-	{
-		Application.levels = new[] { "MainMenuScenee 1", "gameplay" };
-	}
-
 	//the gameplay scene as the editor wires it, woken and started
 	static carcollide Build ()
 	{
@@ -69,12 +63,6 @@ public static class Scene
 		}
 	}
 
-	public static void Load ()
-	{
-		Application.LoadLevel (1);
-		Follow ();
-	}
-
 	//frames of a tenth of a second
 	public static void Wait (float seconds)
 	{
@@ -108,7 +96,7 @@ public static class Scene
 			string[] w = (line + " ").Split (' ');
 			GameObject other = null;
 			try {
-				if (truck == null && "hit enter click".Split (' ').Contains (w [0]))
+				if (truck == null && w [0] is "hit" or "enter" or "click")
 					throw new Exception ("load the scene first");
 				if (w [0] == "set") {
 					var f = typeof(StaticVariables).GetField (w [1]);

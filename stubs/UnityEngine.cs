@@ -213,8 +213,8 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		//the scenes in build order, as the host sets them
-		public static string[] levels = { };
+		//the build settings: the scenes in build order
+		public static string[] levels = { "MainMenuScenee 1", "gameplay" };
 		public static int loadedLevel;
 		public static bool isLoadingLevel;
 
