@@ -35,10 +35,8 @@ public static class Scene
 		c.pausescreen = Hidden ("pause");
 		New<GoogleMobileAdsDemoScript> ("Admob");
 		New<levelselection> ("levelselection").animals = Enumerable.Range (0, 5).Select (i => Hidden ("collected " + i)).ToArray ();
-		foreach (string m in new[] { "Awake", "Start" })
-			foreach (GameObject o in GameObject.all.ToArray ())
-				if (o.activeSelf)
-					o.SendMessage (m);
+		Engine.Send ("Awake");
+		Engine.Send ("Start");
 		return c;
 	}
 

@@ -100,13 +100,19 @@ namespace UnityEngine
 		public static void Frame (float step)
 		{
 			Time.time += step * Time.timeScale;
-			foreach (GameObject o in GameObject.all.ToArray ())
-				if (o.activeSelf)
-					o.SendMessage ("Update");
+			Send ("Update");
 			foreach (var i in MonoBehaviour.invokes.FindAll (i => i.Item1 <= Time.time)) {
 				MonoBehaviour.invokes.Remove (i);
 				GameObject.Call (i.Item2, i.Item3);
 			}
+		}
+
+		//a message to every active object, as the engine sends Awake, Start and Update
+		public static void Send (string method)
+		{
+			foreach (GameObject o in GameObject.all.ToArray ())
+				if (o.activeSelf)
+					o.SendMessage (method);
 		}
 	}
 
