@@ -71,10 +71,10 @@ public class carcollide : MonoBehaviour
 
 	void Update ()
 	{
-		chickencount.text =string.Empty+StaticVariables.chickencount+"/"+StaticVariables.chickentargetcount;
-		rabbitcount.text =string.Empty+StaticVariables.rabbitcount+"/"+StaticVariables.rabbittargetcount;
-		pupycount.text =string.Empty+StaticVariables.pupycount+"/"+StaticVariables.pupytargetcount;
-		catcount.text =string.Empty+StaticVariables.catcount+"/"+StaticVariables.cattargetcount;
+		chickencount.text =StaticVariables.chickencount+"/"+StaticVariables.chickentargetcount;
+		rabbitcount.text =StaticVariables.rabbitcount+"/"+StaticVariables.rabbittargetcount;
+		pupycount.text =StaticVariables.pupycount+"/"+StaticVariables.pupytargetcount;
+		catcount.text =StaticVariables.catcount+"/"+StaticVariables.cattargetcount;
 
 
 
