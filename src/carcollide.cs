@@ -80,20 +80,20 @@ public class carcollide : MonoBehaviour
 
 
 		//smoke and flame depending on health
-		if (healthbaar.GetComponent<Image> ().fillAmount <= 0.5f) {
+		if (healthbaar.fillAmount <= 0.5f) {
 			
-			smoke.GetComponent<ParticleEmitter> ().emit = true;
+			smoke.emit = true;
 		}
 		// The thresholds are checked in this order so a lower one overrides a higher one within
 		// the same frame: at or below 0.5 smoke, at or below 0.2 flame instead, at zero neither.
-		if (healthbaar.GetComponent<Image> ().fillAmount <= 0.2f) {
-			smoke.GetComponent<ParticleEmitter> ().emit = false;
+		if (healthbaar.fillAmount <= 0.2f) {
+			smoke.emit = false;
 			
-			flame.GetComponent<ParticleEmitter> ().emit = true;
+			flame.emit = true;
 		}
-		if (healthbaar.GetComponent<Image> ().fillAmount <= 0) {
-			smoke.GetComponent<ParticleEmitter> ().emit = false;
-			flame.GetComponent<ParticleEmitter> ().emit = false;
+		if (healthbaar.fillAmount <= 0) {
+			smoke.emit = false;
+			flame.emit = false;
 			// Start sets isfail true, so the fail screen is scheduled once a run, two seconds
 			// after health hits zero.
 			if (isfail) {
